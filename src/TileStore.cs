@@ -1,0 +1,17 @@
+using System.Collections.Generic;
+using System.Windows.Forms;
+using System.Resources;
+using SlideLevelEditor.Properties;
+
+namespace SlideLevelEditor
+{
+    /// <summary>
+    /// Global tile catalogue. It must be filled before a level is exported, because the remap looks
+    /// up every non-zero tile here.
+    /// </summary>
+    public static class TileStore
+    {
+        public static List<LevelTile> TileList;
+    }
+
+}
