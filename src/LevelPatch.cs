@@ -142,7 +142,7 @@ namespace SlideLevelEditor
                     (byte)(BonusLevelJump / 256),
                   HasKeys,
                   (byte)(NumberOfFruits % 256),
-                  (byte)(NumberOfFruits/255),
+                  (byte)(NumberOfFruits/256),
                   0,
                   0,
                   0 }.ToArray();

@@ -143,7 +143,7 @@ namespace SlideLevelEditor
                     localBuffer.Add((byte)(newLevelPatch.BonusLevelJump / 256));
                     localBuffer.Add(newLevelPatch.HasKeys);
                     localBuffer.Add((byte)(newLevelPatch.NumberOfFruits % 256));
-                    localBuffer.Add((byte)(newLevelPatch.NumberOfFruits / 255));
+                    localBuffer.Add((byte)(newLevelPatch.NumberOfFruits / 256));
                     localBuffer.Add(0);
                     localBuffer.Add(0);
                     localBuffer.Add(0);
