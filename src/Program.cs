@@ -20,7 +20,7 @@ namespace SlideLevelEditor
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
 
-            var split = Environment.CommandLine.Split(new[] { ' ', '\t' });
+            var split = Environment.GetCommandLineArgs();
 
             split = split.Where(a => !String.IsNullOrEmpty(a)).ToArray();
 
@@ -38,9 +38,14 @@ namespace SlideLevelEditor
                 // "maps\one.bin".
                 string fileName = Path.Combine(Path.GetDirectoryName(LevelFile), Path.GetFileNameWithoutExtension(LevelFile) + ".bin");
 
-                // Validation and write errors are returned here, but message boxes can still
-                // appear.
+                // Validation and write errors are returned here and end the run with exit code 1,
+                // but message boxes can still appear.
                 string r = x.Level.WriteBinary(fileName);
+                if (r != null)
+                {
+                    Console.Error.WriteLine(r);
+                    Environment.ExitCode = 1;
+                }
                 
             }
             else

@@ -12,7 +12,8 @@ namespace SlideLevelEditor.Tests
         [Fact]
         public void ExportCommandWritesTheBinaryBesideTheLevel()
         {
-            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            // A space in the folder, as in "My Levels", must not cut the path.
+            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + " levels");
             Directory.CreateDirectory(dir);
             string xml = Path.Combine(dir, "one.xml");
             var level = new SlideLevel();
@@ -26,7 +27,7 @@ namespace SlideLevelEditor.Tests
             SlideLevel.WriteXML(level, xml);
 
             string exe = Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "SlideLevelEditor.exe");
-            var start = new ProcessStartInfo("mono", "\"" + exe + "\" -export " + xml);
+            var start = new ProcessStartInfo("mono", "\"" + exe + "\" -export \"" + xml + "\"");
             start.UseShellExecute = false;
             using (var process = Process.Start(start))
             {
