@@ -1,9 +1,7 @@
 using System;
 using System.Linq;
 using System.IO;
-using System.Drawing.Imaging;
 using System.Windows.Forms;
-using System.Resources;
 
 namespace SlideLevelEditor
 {

@@ -2,10 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.IO;
-using System.Drawing.Imaging;
 using System.Windows.Forms;
 using System.Xml.Serialization;
-using SlideLevelEditor;
 
 namespace SlideLevelEditor
 {

@@ -1,7 +1,4 @@
 using System.Collections.Generic;
-using System.Windows.Forms;
-using System.Resources;
-using SlideLevelEditor.Properties;
 
 namespace SlideLevelEditor
 {
