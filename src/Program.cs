@@ -18,27 +18,27 @@ namespace SlideLevelEditor
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
 
-            var split = Environment.GetCommandLineArgs();
+            var args = Environment.GetCommandLineArgs();
 
-            split = split.Where(a => !String.IsNullOrEmpty(a)).ToArray();
+            args = args.Where(a => !String.IsNullOrEmpty(a)).ToArray();
 
-            // "-export <levelfile>" skips the window; split[0] is the program path itself.
-            if (split.Count() >= 3 && split[1] == "-export")
+            // "-export <levelfile>" skips the window; args[0] is the program path itself.
+            if (args.Count() >= 3 && args[1] == "-export")
             {
 
-                FormMain x = new FormMain();
+                FormMain form = new FormMain();
                 
-                string LevelFile = split[2];
+                string levelFile = args[2];
 
-                x.LoadLevel(LevelFile);
+                form.LoadLevel(levelFile);
                 
                 // The output keeps the level's folder and base name, so "maps\one.xml" becomes
                 // "maps\one.bin".
-                string fileName = Path.Combine(Path.GetDirectoryName(LevelFile), Path.GetFileNameWithoutExtension(LevelFile) + ".bin");
+                string fileName = Path.Combine(Path.GetDirectoryName(levelFile), Path.GetFileNameWithoutExtension(levelFile) + ".bin");
 
                 // Validation and write errors are returned here and end the run with exit code 1,
                 // but message boxes can still appear.
-                string r = x.Level.WriteBinary(fileName);
+                string r = form.Level.WriteBinary(fileName);
                 if (r != null)
                 {
                     Console.Error.WriteLine(r);

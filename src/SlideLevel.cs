@@ -367,17 +367,17 @@ namespace SlideLevelEditor
                 var idx1 = idx[0];
                 var idx2 = idx[1];
 
-                int a1 = idx1 % 40;
-                int b1 = idx1 / 40;
+                int column1 = idx1 % 40;
+                int row1 = idx1 / 40;
 
-                int a2 = idx2 % 40;
-                int b2 = idx2 / 40;
+                int column2 = idx2 % 40;
+                int row2 = idx2 / 40;
 
                 // The offset runs from the first portal to the second. Columns 1 to 5 and rows 1
                 // to 3 give 16 and 16. A negative difference wraps in the byte cast, so -8 becomes
                 // 248.
-                PortalABOffsetX = (byte)((a2 - a1) * 4);
-                PortalABOffsetY = (byte)((b2 - b1) * 8);
+                PortalABOffsetX = (byte)((column2 - column1) * 4);
+                PortalABOffsetY = (byte)((row2 - row1) * 8);
             }
             else if (idx.Count() != 0)
             {
@@ -392,14 +392,14 @@ namespace SlideLevelEditor
                 var idx1 = idx[0];
                 var idx2 = idx[1];
 
-                int a1 = idx1 % 40;
-                int b1 = idx1 / 40;
+                int column1 = idx1 % 40;
+                int row1 = idx1 / 40;
 
-                int a2 = idx2 % 40;
-                int b2 = idx2 / 40;
+                int column2 = idx2 % 40;
+                int row2 = idx2 / 40;
 
-                PortalCDOffsetX = (byte)((a2 - a1) * 4);
-                PortalCDOffsetY = (byte)((b2 - b1) * 8);
+                PortalCDOffsetX = (byte)((column2 - column1) * 4);
+                PortalCDOffsetY = (byte)((row2 - row1) * 8);
             }
             else if (idx.Count() != 0)
             {
@@ -411,8 +411,8 @@ namespace SlideLevelEditor
             NumberOfFruits = 0;
             foreach (var f in fruits)
             {
-                var fru = TileMap.Locate(new byte[] { f });
-                NumberOfFruits += fru.Count();
+                var fruitIdx = TileMap.Locate(new byte[] { f });
+                NumberOfFruits += fruitIdx.Count();
             }
 
             return null;
