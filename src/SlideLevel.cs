@@ -148,9 +148,7 @@ namespace SlideLevelEditor
 
                     localBuffer.AddRange(newLevelPatch.LevelBytes);
 
-                    var b = localBuffer.ToArray();
-
-                    File.WriteAllBytes(fileName, b);
+                    File.WriteAllBytes(fileName, localBuffer.ToArray());
 
                 }
 
@@ -200,8 +198,7 @@ namespace SlideLevelEditor
 
                 using (TextReader r = new StreamReader(fileName))
                 {
-                    SlideLevel level = new SlideLevel();
-                    level = (SlideLevel)s.Deserialize(r);
+                    SlideLevel level = (SlideLevel)s.Deserialize(r);
                     r.Close();
 
                     return level;
@@ -248,8 +245,7 @@ namespace SlideLevelEditor
             if (idx.Count() == 2)
             {
 
-                int adr = idx[1];
-                newLevelPatch.LevelBytes[adr] = (byte)'B';
+                newLevelPatch.LevelBytes[idx[1]] = (byte)'B';
             }
 
             newLevelPatch.PortalCDOffsetX = (byte)PortalCDOffsetX;
@@ -260,8 +256,7 @@ namespace SlideLevelEditor
             if (idx.Count() == 2)
             {
 
-                int adr = idx[1];
-                newLevelPatch.LevelBytes[adr] = (byte)'D';
+                newLevelPatch.LevelBytes[idx[1]] = (byte)'D';
             }
 
             newLevelPatch.NumberOfFruits = (short)NumberOfFruits;
